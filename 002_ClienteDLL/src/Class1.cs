@@ -49,9 +49,9 @@ namespace ClienteDLL
 
         private void AbrirConexion()
         {
-            // The .mdf file is attached from a fixed absolute path, so that file must exist on the
-            // machine running the library.
-            con = new SqlConnection("Data Source=(LocalDB)\\MSSQLLocalDB;AttachDbFilename=" + "C:\\Users\\devuser\\source\\repos\\ClienteDLL\\ClienteDLL\\BDCliente.mdf;Integrated Security=True");
+            // The connection string is the setting named BDCliente in the running program's
+            // configuration (its App.config).
+            con = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["BDCliente"].ConnectionString);
             con.Open();
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using Xunit;
 
 namespace Proofs.Tests
 {
@@ -41,6 +42,24 @@ namespace Proofs.Tests
             info.Environment.Remove("LC_ALL");
             info.Environment["LANG"] = lang;
             return Process.Start(info);
+        }
+
+        /// <summary>
+        /// Starts the SQL Server stand-in on 127.0.0.1:1433 with the schema and a fresh database, once it listens.
+        /// </summary>
+        public static Process IniciarServidor()
+        {
+            var servidor = Iniciar("stubs/SqlServerStub", "002_ClienteDLL/BDCliente.sql");
+            string linea = servidor.StandardOutput.ReadLine();
+            if (linea != "Escuchando en 127.0.0.1:1433") Assert.Fail(linea + servidor.StandardError.ReadToEnd());
+            return servidor;
+        }
+
+        public static void Parar(Process servidor)
+        {
+            servidor.Kill(true);
+            servidor.WaitForExit();
+            servidor.Dispose();
         }
 
         /// <summary>Types the input, closes it and returns everything the program printed.</summary>
