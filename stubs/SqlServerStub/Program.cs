@@ -50,6 +50,13 @@ namespace SqlServerStub
         {
             sql = sql.Replace("[dbo].", "");
             sql = Regex.Replace(sql, @"\bINT\s+IDENTITY\s*\(1,\s*1\)\s+NOT NULL\s+PRIMARY KEY", "INTEGER PRIMARY KEY AUTOINCREMENT", RegexOptions.IgnoreCase);
+            // Entity Framework's forms: TOP (n), INSERT without INTO, DELETE without FROM, and a batch of
+            // two statements, each at the start of a line, with no semicolon between them.
+            sql = Regex.Replace(sql, @"^(\s*SELECT)\s+TOP\s*\((\d+)\)(.*)$", "$1$3 LIMIT $2", RegexOptions.Singleline);
+            sql = Regex.Replace(sql, @"\bINSERT\s+(?!INTO\b)", "INSERT INTO ");
+            sql = Regex.Replace(sql, @"\bDELETE\s+(?!FROM\b)", "DELETE FROM ");
+            sql = Regex.Replace(sql, @"\n(?=(SELECT|INSERT|UPDATE|DELETE)\b)", ";\n");
+            sql = sql.Replace("@@ROWCOUNT", "changes()").Replace("scope_identity()", "last_insert_rowid()");
             return sql;
         }
 
@@ -184,6 +191,14 @@ namespace SqlServerStub
                     r.ReadByte();
                     if (r.ReadByte() == 0) return null;
                     return base1900.AddDays(r.ReadInt32()).AddTicks(r.ReadUInt32() * 100000L / 3);
+                case 0x2A: // DATETIME2N: time in units of 10^-scale seconds, then days since 0001-01-01
+                    int escala = r.ReadByte();
+                    longitud = r.ReadByte();
+                    if (longitud == 0) return null;
+                    long hora = 0;
+                    for (int i = 0; i < longitud - 3; i++) hora |= (long)r.ReadByte() << (8 * i);
+                    for (int i = escala; i < 7; i++) hora *= 10;
+                    return new DateTime(0).AddDays(r.ReadUInt16() | r.ReadByte() << 16).AddTicks(hora);
                 default:
                     throw new NotSupportedException("Tipo de parámetro no soportado: 0x" + tipo.ToString("X2"));
             }
