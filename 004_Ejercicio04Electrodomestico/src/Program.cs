@@ -49,12 +49,12 @@ namespace Ejercicio_04_Electrodomestico
                 {
                     // Only the first appliance of each type hits a missing key; the indexer then
                     // throws KeyNotFoundException and the catch stores the first price. Totals sum
-                    // the base Precio, not PrecioFinal.
-                    totalPorTipo[tipo] += electrodomestico.Precio;
+                    // PrecioFinal, with the surcharges just computed.
+                    totalPorTipo[tipo] += electrodomestico.PrecioFinal;
                 }
                 catch
                 {
-                    totalPorTipo[tipo] = electrodomestico.Precio;
+                    totalPorTipo[tipo] = electrodomestico.PrecioFinal;
                 }
 
             }

@@ -27,10 +27,10 @@ namespace Proofs.Tests
             Assert.Contains("Por Peso +50 : 260", lineas);
             Assert.Contains("Por Carga +50 : 170", lineas);
             Assert.Contains("Por Resolucion +209.7 : 1048.7", lineas);
-            Assert.Contains("Total tipo Electrodomestico: 1250", lineas);
-            Assert.Contains("Total tipo Lavadora: 900", lineas);
-            Assert.Contains("Total tipo Television: 1697", lineas);
-            Assert.Contains("Total Final: 3847", lineas);
+            Assert.Contains("Total tipo Electrodomestico: 1490", lineas);
+            Assert.Contains("Total tipo Lavadora: 1120", lineas);
+            Assert.Contains("Total tipo Television: 2356.7", lineas);
+            Assert.Contains("Total Final: 4966.7", lineas);
         }
 
         [Theory]
