@@ -14,10 +14,9 @@ namespace Ejercicio_002_Switch
             int mes = 0;
             // Pedimos que el usuario introduzca un número y lo parseamos
             Console.WriteLine("Introduce el numero del mes");
-            // Int32.Parse accepts only a whole number that fits in an int; empty input, letters or
-            // an out-of-range value throw before the switch runs, so only numeric input reaches
-            // the default branch.
-            mes = Int32.Parse(System.Console.ReadLine());
+            // TryParse leaves mes at 0 for empty input, letters, an out-of-range value or the end
+            // of input, so they reach the default branch like any other invalid month.
+            Int32.TryParse(System.Console.ReadLine(), out mes);
             // Switch que realiza un cambio si el usuario introduce un número válido o "default" si introduce un número inválido.
             switch (mes)
             {
@@ -95,8 +94,8 @@ namespace Ejercicio_002_Switch
                         break;
                     }
 
-                // Catches every parsed int outside 1 to 12, including zero and negatives; it only
-                // prints a message and does not ask again.
+                // Catches every value outside 1 to 12, including zero, negatives and unreadable
+                // input; it only prints a message and does not ask again.
                 default:
                     {
                         Console.WriteLine("Introduce un mes valido");

@@ -37,6 +37,7 @@ namespace Proofs.Tests
         [InlineData("1", "Urtarrila")]
         [InlineData("12", "Abendua")]
         [InlineData("13", "Introduce un mes valido")]
+        [InlineData("abc", "Introduce un mes valido")]
         public void Switch_NombreDelMes(string mes, string esperado)
         {
             Assert.Equal(esperado, Lineas(Programa.Ejecutar("005_Ejercicio002Switch", mes + "\n\n"))[1]);
