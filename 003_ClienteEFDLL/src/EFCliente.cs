@@ -40,8 +40,12 @@ namespace ClienteEFDLL
         public void ModificarCliente(Cliente cl)
         {
             // Only name, e-mail and birth date are copied; no other field of cl reaches the
-            // database.
+            // database. An id that does not exist changes nothing.
             Cliente cliente = RecuperarCliente(cl.Id);
+            if (cliente == null)
+            {
+                return;
+            }
 
             cliente.Nombre = cl.Nombre;
             cliente.Email = cl.Email;
@@ -52,7 +56,12 @@ namespace ClienteEFDLL
 
         public void EliminarCliente(int idCliente)
         {
+            // Deleting an id that does not exist removes nothing and raises nothing.
             Cliente cliente = RecuperarCliente(idCliente);
+            if (cliente == null)
+            {
+                return;
+            }
             contexto.Clientes.Remove(cliente);
             contexto.SaveChanges();
         }
