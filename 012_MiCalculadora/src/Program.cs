@@ -69,9 +69,8 @@ namespace MiCalculadora
                         Console.WriteLine("\nOpción incorrecta\n");
                         break;
                 }
-                // Also runs for an invalid option, printing the previous operation name and
-                // result, which start as "" and 0.
-                if (!(seleccion.Equals(5)))
+                // Only options 1 to 4 ran an operation, so only they print a result.
+                if (seleccion >= 1 && seleccion <= 4)
                 {
                     Console.WriteLine("\nEl resultado es de la " + operacion + " es: " + resultado + "\n");
                 }
