@@ -58,10 +58,8 @@ namespace EjercicioEntityFramework
         }
         private static void ListarClientes()
         {
-            EFCliente f = new EFCliente();
-            List<Cliente> listCli = new List<Cliente>();
-
-            listCli = f.ListarClientes();
+            EFCliente facade = new EFCliente();
+            List<Cliente> listCli = facade.ListarClientes();
 
             foreach (Cliente c in listCli)
             {

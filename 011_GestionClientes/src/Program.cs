@@ -55,24 +55,22 @@ namespace GestionClientes {
 
         static void OpcionModificarCliente(){
             var repositorio = new ClienteDLL.ClienteRepository();
-            var cliente = new ClienteDLL.Cliente();
 
             Console.Write( "ID: ");
             // int.Parse throws FormatException or OverflowException on non-numeric or out-of-range
             // input, and nothing here catches it, so a bad ID ends the program.
             int id = int.Parse( Console.ReadLine() );
 
-            cliente = repositorio.RecuperarCliente( id );
+            var cliente = repositorio.RecuperarCliente( id );
 
             cliente.PedirDatos();
             repositorio.ModificarCliente( cliente );
             Console.WriteLine( "Cliente Modificado correctamente" );
 
             // Recupera de la BD al cliente modificado
-            var modificado = new ClienteDLL.Cliente();
             // Re-reads by the ID on the edited object rather than the typed one, so what is shown
             // is the stored record after saving, not the in-memory copy.
-            modificado = repositorio.RecuperarCliente( cliente.IdCliente );
+            var modificado = repositorio.RecuperarCliente( cliente.IdCliente );
             modificado.MostrarCliente();
 
             Console.ReadLine();
@@ -107,10 +105,7 @@ namespace GestionClientes {
             int id = int.Parse( Console.ReadLine() );
 
             var repositorio = new ClienteDLL.ClienteRepository();
-            var cliente = new ClienteDLL.Cliente();
-            // The freshly constructed Cliente above is replaced here; only the repository result
-            // is used.
-            cliente = repositorio.RecuperarCliente( id );
+            var cliente = repositorio.RecuperarCliente( id );
             cliente.MostrarCliente();
 
             Console.ReadLine();
