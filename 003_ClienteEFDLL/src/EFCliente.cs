@@ -15,8 +15,7 @@ namespace ClienteEFDLL
 
         public List<Cliente> ListarClientes()
         {
-            List<Cliente> lista = contexto.Clientes.ToList();
-            return lista;
+            return contexto.Clientes.ToList();
         }
 
         public void InsertarCliente(Cliente c)
@@ -33,8 +32,7 @@ namespace ClienteEFDLL
         public Cliente RecuperarCliente(int idCliente)
         {
             // SingleOrDefault throws if more than one row shares the id.
-            Cliente c = contexto.Clientes.Where(x => x.Id == idCliente).SingleOrDefault();
-            return c;
+            return contexto.Clientes.Where(x => x.Id == idCliente).SingleOrDefault();
         }
 
         public void ModificarCliente(Cliente cl)
