@@ -16,7 +16,7 @@ namespace Ejercicio_002_Switch
             Console.WriteLine("Introduce el numero del mes");
             // TryParse leaves mes at 0 for empty input, letters, an out-of-range value or the end
             // of input, so they reach the default branch like any other invalid month.
-            Int32.TryParse(System.Console.ReadLine(), out mes);
+            Int32.TryParse(Console.ReadLine(), out mes);
             // Switch que realiza un cambio si el usuario introduce un número válido o "default" si introduce un número inválido.
             switch (mes)
             {
