@@ -25,13 +25,13 @@ namespace Ejercicio_04_Electrodomestico
             electrodomesticos.Add(new Television(45, true, 699, "negro", 'C', 55));
 
             //Se Calculan los precios de todos los electrodomésticos
-            caculaTotales(electrodomesticos);
+            calculaTotales(electrodomesticos);
 
             // Keeps the console window open until Enter is pressed.
             Console.ReadLine();
         }
 
-        private static void caculaTotales(List<Electrodomestico> electrodomesticos)
+        private static void calculaTotales(List<Electrodomestico> electrodomesticos)
         {
             Dictionary<string, double> totalPorTipo = new Dictionary<string, double>();
             foreach (Electrodomestico electrodomestico in electrodomesticos)
